@@ -25,6 +25,13 @@ namespace RedSector
         /// The radius of the circle.
         /// </summary>
         public float radius;
+        /// <summary>
+        /// The centre of the circle, which is its position.
+        /// </summary>
+        public Vector2 Center
+        {
+            get { return position; }
+        }
         #endregion
         #region Constructor
 

@@ -1,7 +1,6 @@
 using Microsoft.Xna.Framework;
 using Microsoft.Xna.Framework.Audio;
 using Microsoft.Xna.Framework.Graphics;
-using RedSector.Cameras;
 using System;
 using Microsoft.Xna.Framework.Input;
 

@@ -4,7 +4,6 @@ using Microsoft.Xna.Framework.Audio;
 using Microsoft.Xna.Framework.Content;
 using Microsoft.Xna.Framework.Graphics;
 using Microsoft.Xna.Framework.Input;
-using Microsoft.Xna.Framework.Storage;
 using RedSector.Managers;
 
 namespace RedSector
@@ -339,7 +338,7 @@ namespace RedSector
             GraphicsDevice.Clear(Color.CornflowerBlue);
             // A single sprite batch wraps base.Draw, so every drawable component draws inside this
             // one Begin/End pair.
-            spriteBatch.Begin(SpriteBlendMode.AlphaBlend);
+            spriteBatch.Begin(SpriteSortMode.Deferred, BlendState.AlphaBlend);
             base.Draw(gameTime);
             spriteBatch.End();
         }

@@ -35,7 +35,7 @@ namespace RedSector.Particles
             maxRotationSpeed = MathHelper.PiOver4;
 
             // Blending
-            spriteBlendMode = SpriteBlendMode.Additive;
+            spriteBlendMode = BlendState.Additive;
             // Higher than the smoke's 100, so the flash is drawn over it.
             DrawOrder = 200;
         }

@@ -40,7 +40,7 @@ namespace RedSector.Particles
             maxRotationSpeed = MathHelper.PiOver4;
 
             // Blending
-            spriteBlendMode = SpriteBlendMode.AlphaBlend;
+            spriteBlendMode = BlendState.AlphaBlend;
 
             // Smoke should be drawn behind explosion
             DrawOrder = 100;
