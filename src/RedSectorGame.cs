@@ -337,8 +337,8 @@ namespace RedSector
         {
             GraphicsDevice.Clear(Color.CornflowerBlue);
             // A single sprite batch wraps base.Draw, so every drawable component draws inside this
-            // one Begin/End pair.
-            spriteBatch.Begin(SpriteSortMode.Deferred, BlendState.AlphaBlend);
+            // one Begin/End pair. XNA 3.1's AlphaBlend blended colours that are not premultiplied.
+            spriteBatch.Begin(SpriteSortMode.Deferred, BlendState.NonPremultiplied);
             base.Draw(gameTime);
             spriteBatch.End();
         }

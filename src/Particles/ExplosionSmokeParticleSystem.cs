@@ -40,7 +40,7 @@ namespace RedSector.Particles
             maxRotationSpeed = MathHelper.PiOver4;
 
             // Blending
-            spriteBlendMode = BlendState.AlphaBlend;
+            spriteBlendMode = BlendState.NonPremultiplied;
 
             // Smoke should be drawn behind explosion
             DrawOrder = 100;

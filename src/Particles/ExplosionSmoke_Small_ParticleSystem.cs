@@ -35,7 +35,7 @@ namespace RedSector.Particles
             maxRotationSpeed = MathHelper.PiOver4;
 
             // Blending
-            spriteBlendMode = BlendState.AlphaBlend;
+            spriteBlendMode = BlendState.NonPremultiplied;
 
             // Smoke should be drawn behind explosion
             DrawOrder = 100;

@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using Microsoft.Xna.Framework;
 using Microsoft.Xna.Framework.Audio;
+using Microsoft.Xna.Framework.Graphics;
 using Microsoft.Xna.Framework.Input;
 using RedSector.Particles;
 using Xunit;
@@ -44,7 +45,7 @@ namespace RedSector.Tests
             Assert.Equal(SoundState.Playing, music.State);
             Assert.True(music.IsLooped);
 
-            Color[] pixels = Play.Render(start);
+            Color[] pixels = Play.Render();
             Assert.Equal(new Color(200, 200, 210), pixels[0]);
             Assert.Contains(Color.Red, pixels);
             Assert.Contains(Color.Black, pixels);
@@ -75,7 +76,7 @@ namespace RedSector.Tests
             Assert.Same(howToPlay, Play.Active);
             Assert.True(howToPlay.Visible);
             Assert.False(start.Visible);
-            Assert.All(Play.Render(howToPlay), pixel => Assert.Equal(new Color(180, 210, 240), pixel));
+            Assert.All(Play.Render(), pixel => Assert.Equal(new Color(180, 210, 240), pixel));
 
             Play.Tap(Keys.Escape);
             Assert.Same(start, Play.Active);
@@ -90,7 +91,7 @@ namespace RedSector.Tests
             Play.Tap(Keys.Down, Keys.Down, Keys.Enter);
             GameScreen credits = Play.Screen("credits");
             Assert.Same(credits, Play.Active);
-            Assert.Equal(new Color(200, 230, 200), Play.Render(credits)[1024 * 768 - 1]);
+            Assert.Equal(new Color(200, 230, 200), Play.Render()[1024 * 768 - 1]);
 
             Play.Tap(Keys.Space);
             Assert.Same(Play.Screen("startScreen"), Play.Active);
@@ -154,6 +155,24 @@ namespace RedSector.Tests
             Assert.Contains(Hero.explosion.particles, p => p.Active);
             Assert.Contains(Hero.smoke.particles, p => p.Active);
             Assert.Equal(SoundState.Playing, ZoneSfx(zone1, 1).State);
+
+            // A flash a quarter through its life (fade 0.75) shows three quarters of its colour
+            // over the zone at pixel 300,600, not its colour brightened by what lies beneath.
+            foreach (Particle p in Hero.explosion.particles.Concat(Hero.smoke.particles).Concat(Hero.smoke_small.particles))
+            {
+                p.timeSinceStart = p.lifetime;
+            }
+            Color under = Play.Render()[600 * 1024 + 300];
+            Rectangle view = Play.Field<Rectangle>(zone1, "m_selRect");
+            Particle flash = Hero.explosion.particles[0];
+            flash.position = new Vector2(view.Center.X - 212, view.Center.Y + 216);
+            flash.lifetime = 1;
+            flash.timeSinceStart = 0.25f;
+            flash.scale = 0.5f;
+            Color[] fire = new Color[1];
+            Play.Field<Texture2D>(zone1, "m_sptExplosion").GetData(0, new Rectangle(64, 64, 1, 1), fire, 0, 1);
+            Color over = Play.Render()[600 * 1024 + 300];
+            Assert.InRange((over.ToVector3() - Vector3.Lerp(under.ToVector3(), fire[0].ToVector3(), 0.75f)).Length(), 0, 0.02f);
         }
 
         [Fact]

@@ -134,19 +134,16 @@ namespace RedSector.Tests
         }
 
         /// <summary>
-        /// Draws one screen as the game's Draw does, into a window-sized target, and reads it back.
+        /// Draws the game with its own Draw into a window-sized target, and reads it back.
         /// </summary>
-        public static Color[] Render(GameScreen screen)
+        public static Color[] Render()
         {
             GraphicsDevice device = Game.GraphicsDevice;
-            SpriteBatch batch = Field<SpriteBatch>(Game, "spriteBatch");
             using (RenderTarget2D target = new RenderTarget2D(device, 1024, 768))
             {
                 device.SetRenderTarget(target);
-                device.Clear(Color.Transparent);
-                batch.Begin(SpriteSortMode.Deferred, BlendState.AlphaBlend);
-                screen.Draw(new GameTime());
-                batch.End();
+                typeof(Game).GetMethod("Draw", BindingFlags.NonPublic | BindingFlags.Instance)
+                    .Invoke(Game, new object[] { new GameTime() });
                 device.SetRenderTarget(null);
                 Color[] pixels = new Color[1024 * 768];
                 target.GetData(pixels);
