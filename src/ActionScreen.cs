@@ -41,6 +41,7 @@ namespace RedSector
         public static bool warpIn;                                              // True if warping into a warphole
         public static bool objectiveComplete;                                   // True if the objective was completed
         public static bool makeSwitch;                                          // True if switch screen flag was thrown
+        static EventHandler enemyExplosionSFX;                                  // The newest screen's handler on the enemies' explosion event
 
         float m_nWarpholeScale;													// Current sacle of the warphole
         float m_nWarpholeRotation;												// Current rotation angle of he warphole
@@ -242,9 +243,11 @@ namespace RedSector
             
             // Setup player explosion SFX
             m_HeroShip.PlayExplosionSFX += new EventHandler(m_HeroShip_PlayExplosionSFX);
-            // Enemy.PlayExplosionSFX is a static event, so this subscription outlives the screen
-            // unless it is removed; each new ActionScreen adds one more handler.
-            Enemy.PlayExplosionSFX += new EventHandler(m_HeroShip_PlayExplosionSFX);
+            // Enemy.PlayExplosionSFX is a static event, so the handler of the screen built before
+            // this one is removed first; otherwise every screen ever built would stay reachable.
+            Enemy.PlayExplosionSFX -= enemyExplosionSFX;
+            enemyExplosionSFX = new EventHandler(m_HeroShip_PlayExplosionSFX);
+            Enemy.PlayExplosionSFX += enemyExplosionSFX;
         }
 
         // Play explosion sfx when hero's ship is destroyed

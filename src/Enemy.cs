@@ -152,6 +152,11 @@ namespace RedSector
 
             int offset = -1;
 
+            // A target on the enemy's own position has no direction, so the aim stays as it was.
+            if (target == Position)
+            {
+                return;
+            }
             targetDirection = target - Position;
             targetDirection.Normalize();
 

@@ -239,11 +239,11 @@ namespace RedSector
                                 {
                                     // Explodes both sides of the boss
                                     float tempDegrees = -(float)Math.Cos(E.rotationAngle);
-                                    // Builds a unit vector from the boss's rotation; its X sign is
-                                    // taken from the hero's angle, not the boss's.
+                                    // Builds a unit vector from the boss's rotation; the square
+                                    // root drops the sign of its sine, so the boss's angle gives X's.
                                     Vector2 Left = new Vector2((float)Math.Sqrt(1 - Math.Pow((double)tempDegrees, 2.0)), tempDegrees);
 
-                                    if (rotationAngle > Math.PI)
+                                    if (E.rotationAngle > Math.PI)
                                         Left.X = Left.X * -1;
 
                                     Left.Y = Left.Y * -1;
@@ -361,7 +361,7 @@ namespace RedSector
                                         // Gets the left vector of the boss
                                         Vector2 Left = new Vector2((float)Math.Sqrt(1 - Math.Pow((double)tempDegrees, 2.0)), tempDegrees);
 
-                                       if (rotationAngle > Math.PI)
+                                       if (E.rotationAngle > Math.PI)
                                             Left.X = Left.X * -1;
          
                                         Left.Y = Left.Y * -1;

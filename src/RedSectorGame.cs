@@ -237,11 +237,10 @@ namespace RedSector
                         zone1.StopCurrentSFX();
 
                         pauseScreen.ChangeTrackPlayState(MusicActionStateEnum.Stop);
-                        // Only the current zone is rebuilt. The other zone keeps its state until
-                        // the end-screen path rebuilds it.
+                        // zone1 is always rebuilt, as on the end-screen path, and zone2 too when
+                        // play reached it, so the next run starts on a fresh zone1.
                         curZone.Hide();
                         pauseScreen.SelectedIndex = 0;
-                        if (curZone == zone1)
                         {
                             // The old zone component is removed before the new one is added, so
                             // two copies never update or draw together.
@@ -253,7 +252,7 @@ namespace RedSector
                             Components.Add(zone1);
                             zone1.Hide();
                         }
-                        else
+                        if (curZone == zone2)
                         {
                             Components.Remove(zone2);
                             BuildZone2Enemies();

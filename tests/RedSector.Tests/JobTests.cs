@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using System.Reflection;
 using Microsoft.Xna.Framework;
 using Microsoft.Xna.Framework.Audio;
 using Microsoft.Xna.Framework.Graphics;
@@ -155,6 +156,10 @@ namespace RedSector.Tests
             Assert.Contains(Hero.explosion.particles, p => p.Active);
             Assert.Contains(Hero.smoke.particles, p => p.Active);
             Assert.Equal(SoundState.Playing, ZoneSfx(zone1, 1).State);
+            // The enemies' explosion event is static: of all the zones built by the runs before
+            // this one, only one screen answers it.
+            Delegate enemySound = (Delegate)typeof(Enemy).GetField("PlayExplosionSFX", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null);
+            Assert.Single(enemySound.GetInvocationList());
 
             // A flash a quarter through its life (fade 0.75) shows three quarters of its colour
             // over the zone at pixel 300,600, not its colour brightened by what lies beneath.
@@ -273,6 +278,15 @@ namespace RedSector.Tests
             Assert.Same(Play.Screen("startScreen"), Play.Active);
             Assert.False(pause.Visible);
             Assert.NotSame(zone1, Play.Screen("zone1"));
+
+            // END GAME from zone 2 starts the next run on a fresh zone 1 too.
+            zone1 = Play.EnterZone1();
+            Play.ClearZoneAndWarp(Play.Screen("zone2"));
+            Play.Tap(Keys.Escape);
+            Play.Tap(Keys.Down, Keys.Down, Keys.Enter);
+            Play.Tap(Keys.Enter);
+            Assert.NotSame(zone1, Play.Active);
+            Assert.Equal(15, Play.Field<List<Enemy>>(Play.Active, "m_lstEnemies").Count);
         }
     }
 }
