@@ -33,10 +33,10 @@ namespace RedSector
         public Vector2 tip()
         {
             // Calculate where bullet's tip is located.
-            float x = -1f * (float)Math.Cos(rotationAngle);
+            float headingY = -1f * (float)Math.Cos(rotationAngle);
             // For rotationAngle a, this yields (|sin a|, -cos a), and the flip below restores the
             // sign. Angle 0 points up the screen, and π/2 points right: (1, 0).
-            Vector2 direction = new Vector2((float)Math.Sqrt(1 - x * x), x);
+            Vector2 direction = new Vector2((float)Math.Sqrt(1 - headingY * headingY), headingY);
             if (rotationAngle > (float)Math.PI)
             {
                 direction.X *= -1;

@@ -223,7 +223,7 @@ namespace RedSector
         public override void Update(GameTime gameTime)
         {
             // Reads the shared Hero state, so Hero must be set up before any enemy updates.
-            Vector2 distance = (Vector2)(Hero.position - Position);
+            Vector2 distance = Hero.position - Position;
             float range = distance.Length();
 
             // Update Bullet Delay
@@ -282,8 +282,8 @@ namespace RedSector
                 Aim();
             }
 
-            float x = -1f * (float)Math.Cos(rotationAngle);
-            Vector2 direction = new Vector2((float)Math.Sqrt(1 - x * x), x);
+            float headingY = -1f * (float)Math.Cos(rotationAngle);
+            Vector2 direction = new Vector2((float)Math.Sqrt(1 - headingY * headingY), headingY);
             if (rotationAngle > (float)Math.PI)
             {
                 direction.X *= -1;
@@ -298,7 +298,7 @@ namespace RedSector
 
             // Snaps to the target when within 0.05 rad, including across the 0/2π wrap. Otherwise
             // the enemy turns 0.05 rad per update, so a half turn takes about 63 updates.
-            if ((delta < 0.05f) || (delta > ((float)(2 * Math.PI) - 0.05f)))
+            if ((delta < 0.05f) || (delta > (MathHelper.TwoPi - 0.05f)))
             {
                 rotationAngle = (float)targetAngle;
             }
@@ -307,15 +307,15 @@ namespace RedSector
                 rotationAngle -= 0.05f;
                 if (rotationAngle < 0)
                 {
-                    rotationAngle += (float)(2 * Math.PI);
+                    rotationAngle += MathHelper.TwoPi;
                 }
             }
             else
             {
                 rotationAngle += 0.05f;
-                if (rotationAngle >= (float)(2 * Math.PI))
+                if (rotationAngle >= MathHelper.TwoPi)
                 {
-                    rotationAngle -= (float)(2 * Math.PI);
+                    rotationAngle -= MathHelper.TwoPi;
                 }
             }
 
@@ -361,7 +361,7 @@ namespace RedSector
             }
             else if (!moveComplete)
             {
-                Vector2 move = (Vector2)(destPosition - Position);
+                Vector2 move = destPosition - Position;
                 float distance2 = move.Length();
 
                 if (distance2 > (speed * speed * 10))
@@ -403,7 +403,7 @@ namespace RedSector
                 }
             }
 
-            float headingAngle = rotationAngle + (float)Math.PI / 2;
+            float headingAngle = rotationAngle + MathHelper.PiOver2;
             velocity.X = (float)Math.Cos(headingAngle) * speed;
             velocity.Y = (float)Math.Sin(headingAngle) * speed;
 
@@ -469,7 +469,7 @@ namespace RedSector
                     b.position = position;
                     b.rotationAngle = rotationAngle;
 
-                    float headingAngle = b.rotationAngle + (float)Math.PI / 2;
+                    float headingAngle = b.rotationAngle + MathHelper.PiOver2;
                     b.velocity = new Vector2((float)Math.Cos(headingAngle), (float)Math.Sin(headingAngle));
                     b.velocity *= 20;
 

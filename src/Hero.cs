@@ -28,7 +28,7 @@ namespace RedSector
         public static bool invincible;
 
         public Bullet[] bullets;
-        public static Microsoft.Xna.Framework.Vector2 position;
+        public static Vector2 position;
         public static int spriteWidth;
         public static int spriteHeight;
         public static float spriteScale;
@@ -161,9 +161,9 @@ namespace RedSector
             // Must be stored after the fire check so the next frame can detect a fresh press.
             previousKeyboardState = keyState;
 
-            float cosAngle = rotationAngle + MathHelper.PiOver2;
-            velocity.X = (float)Math.Cos(cosAngle) * speed;
-            velocity.Y = (float)Math.Sin(cosAngle) * speed;
+            float headingAngle = rotationAngle + MathHelper.PiOver2;
+            velocity.X = (float)Math.Cos(headingAngle) * speed;
+            velocity.Y = (float)Math.Sin(headingAngle) * speed;
 
             // Subtracted, matching the sign convention in FireBullet.
             position -= velocity;
@@ -195,10 +195,10 @@ namespace RedSector
                             // so ramming deals nothing unless speeds exceed about 1.42.
                             if (speed > E.speed)
                             {
-                                int temphitPoints = (int)(speed * speed / 2);
+                                int damage = (int)(speed * speed / 2);
                                 if(!invincible)
-                                    hitPoints -= temphitPoints;
-                                E.HitPoints -= temphitPoints;
+                                    hitPoints -= damage;
+                                E.HitPoints -= damage;
 
                                 // Knock the enemy away.
                                 E.speed = speed;
@@ -209,10 +209,10 @@ namespace RedSector
                             }
                             else
                             {
-                                int enemyhitPoints = (int)(E.speed * E.speed / 2);
+                                int damage = (int)(E.speed * E.speed / 2);
                                 if(!invincible)
-                                    hitPoints -= enemyhitPoints;
-                                E.HitPoints -= enemyhitPoints;
+                                    hitPoints -= damage;
+                                E.HitPoints -= damage;
 
                                 // Knockback.
                                 speed = E.speed;
@@ -238,10 +238,10 @@ namespace RedSector
                                 if (E.m_EnemyType == EnemyTypeEnum.Boss)
                                 {
                                     // Explodes both sides of the boss
-                                    float tempDegrees = -(float)Math.Cos(E.rotationAngle);
+                                    float headingY = -(float)Math.Cos(E.rotationAngle);
                                     // Builds a unit vector from the boss's rotation; the square
                                     // root drops the sign of its sine, so the boss's angle gives X's.
-                                    Vector2 Left = new Vector2((float)Math.Sqrt(1 - Math.Pow((double)tempDegrees, 2.0)), tempDegrees);
+                                    Vector2 Left = new Vector2((float)Math.Sqrt(1 - Math.Pow(headingY, 2.0)), headingY);
 
                                     if (E.rotationAngle > Math.PI)
                                         Left.X = Left.X * -1;
@@ -355,11 +355,11 @@ namespace RedSector
                                     {
                                                      // Explodes both sides of the boss
 
-                                         // The angle to the point to rotate
-                                        float tempDegrees = -(float)Math.Cos(E.rotationAngle);
+                                         // The Y part of the boss heading
+                                        float headingY = -(float)Math.Cos(E.rotationAngle);
 
                                         // Gets the left vector of the boss
-                                        Vector2 Left = new Vector2((float)Math.Sqrt(1 - Math.Pow((double)tempDegrees, 2.0)), tempDegrees);
+                                        Vector2 Left = new Vector2((float)Math.Sqrt(1 - Math.Pow(headingY, 2.0)), headingY);
 
                                        if (E.rotationAngle > Math.PI)
                                             Left.X = Left.X * -1;
