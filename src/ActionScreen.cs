@@ -43,8 +43,8 @@ namespace RedSector
         public static bool makeSwitch;                                          // True if switch screen flag was thrown
         static EventHandler enemyExplosionSFX;                                  // The newest screen's handler on the enemies' explosion event
 
-        float m_nWarpholeScale;													// Current sacle of the warphole
-        float m_nWarpholeRotation;												// Current rotation angle of he warphole
+        float m_fWarpholeScale;													// Current scale of the warphole
+        float m_fWarpholeRotation;												// Current rotation angle of the warphole
        
         // Things being drawn here
         Vector2 m_vecHeroOrigin;                                                // Hero sprite origin     
@@ -59,7 +59,7 @@ namespace RedSector
         GraphicsDeviceManager m_Graphics;										// Handles graphics device
         SpriteBatch m_SpriteBatch;												// Spritebatch
 
-        private Vector2 m_sptTestSpritePos;                                     // Player position (draw relative, within the viewport)
+        private Vector2 m_vecHeroScreenPos;                                     // Player position (draw relative, within the viewport)
 
         private Vector2 m_vecWarpholePos;										// Warphole position
 
@@ -133,7 +133,7 @@ namespace RedSector
             m_selRect = new Rectangle(0, 1000, 1024, 768);
 
             // Position to display the hero sprite
-            m_sptTestSpritePos = new Vector2(m_selRect.Width / 2, m_selRect.Height / 2);
+            m_vecHeroScreenPos = new Vector2(m_selRect.Width / 2, m_selRect.Height / 2);
 
             // Positon on the screen to display popup messages ("Warphohle detected", etc)
             m_vecMessagePos = new Vector2((m_selRect.Width / 3.0f) - 50, (m_selRect.Height * 0.875f) + 50);
@@ -151,8 +151,8 @@ namespace RedSector
             m_nWorldMaxY = m_sptZoneBackground.Height - m_selRect.Height;
 
             // Initialize warphole scale and rotation
-            m_nWarpholeScale = 0;
-            m_nWarpholeRotation = 0;
+            m_fWarpholeScale = 0;
+            m_fWarpholeRotation = 0;
 
             // Initialize sprite origins
             m_vecHeroOrigin.X = m_sptHero[0].Width / 2;
@@ -180,7 +180,7 @@ namespace RedSector
             m_vecBossOrigin.Y = m_sptBoss[0].Height / 2;
 
             // Info on the hero ship object
-            m_HeroShip = (new Hero(game));
+            m_HeroShip = new Hero(game);
             Hero.position.X = m_sptZoneBackground.Width / 2f;    // Set x coordinate in the middle of the zone 
             Hero.position.Y = m_sptZoneBackground.Height / 2f;   // Set y coordinate in the middle of the zone
             m_vecWarpholePos = new Vector2(m_sptZoneBackground.Width / 2f, m_sptZoneBackground.Height / 2f);  // Middle of zone
@@ -268,7 +268,7 @@ namespace RedSector
                 generateTimer = waitTime;
                 // New fighters are gathered in a separate list because adding to m_lstEnemies
                 // while iterating over it with foreach would throw.
-                List<Enemy> boysOfSteel = new List<Enemy>();
+                List<Enemy> newFighters = new List<Enemy>();
                 // Loop through all enemies
                 foreach (Enemy gen in m_lstEnemies)
                 {
@@ -283,10 +283,10 @@ namespace RedSector
                         spawn.spriteHeight = m_sptBabyship[0].Height;     
                         spawn.spriteScale = 0.75f;
                         spawn.Attack();
-                        boysOfSteel.Add(spawn);                             // Add it to local list
+                        newFighters.Add(spawn);                             // Add it to local list
                     }
                 }
-                foreach (Enemy e in boysOfSteel)                            // Add the minifighters from local list to main list
+                foreach (Enemy e in newFighters)                            // Add the minifighters from local list to main list
                 {
                     // Spawns are inserted at the front of the list, ahead of existing enemies, in
                     // reverse order of collection.
@@ -342,15 +342,15 @@ namespace RedSector
                 {
                     // Increase the size of the warphole object if; 
                     //      the player is approaching, and the warphole is not yet at max scale
-                    m_nWarpholeScale += .01f;
-                    if (m_nWarpholeScale > .5f)
+                    m_fWarpholeScale += .01f;
+                    if (m_fWarpholeScale > .5f)
                     {
-                        m_nWarpholeScale = .5f;
+                        m_fWarpholeScale = .5f;
                     }
 
                     // Scale the radius of the boundary(logic) circle according to the warphole scale
                     m_cirWarpholeBound.radius = (m_sptWarphole.Height + m_sptWarphole.Width) / 2f;          // Approximating a circular radius (width/height are about the same)
-                    m_cirWarpholeBound.radius *= m_nWarpholeScale * .5f;                                    // Half of current scale
+                    m_cirWarpholeBound.radius *= m_fWarpholeScale * .5f;                                    // Half of current scale
                     // The entry trigger is only a sixth of the bound radius, so the hero has to
                     // fly close to the centre.
                     m_cirWarp.radius = m_cirWarpholeBound.radius / 6;                                       // 1/6 the size of the drawn warphole
@@ -359,41 +359,41 @@ namespace RedSector
                 {
                     // If the player is entering the warphole
                     Hero.speed = 0;                 // Stop hero from going faster, and keep pointing towards the warphole
-                    m_nWarpholeScale += .05f;       // Increase warphole's size at a faster rate
+                    m_fWarpholeScale += .05f;       // Increase warphole's size at a faster rate
                     // Growing by 0.05 per update from 0.5 to 5 takes about 90 updates before the
                     // level switch flag is raised.
-                    if (m_nWarpholeScale > 5)       // Stop increasing the warphole's size when it completly overlaps the screen
+                    if (m_fWarpholeScale > 5)       // Stop increasing the warphole's size when it completly overlaps the screen
                     {
                         makeSwitch = true;          // Throw MakeSwitch flag (this class/program will switch to the black hole level)
-                        m_nWarpholeScale = 5;       
+                        m_fWarpholeScale = 5;       
                         // Stored in a static field so the next screen can continue the spin
                         // seamlessly through warpIn.
-                        prevWarpAngle = m_nWarpholeRotation;    // Store current warphole's rotation to be used when new warphole on the other side says goodbye
+                        prevWarpAngle = m_fWarpholeRotation;    // Store current warphole's rotation to be used when new warphole on the other side says goodbye
                     }
                 }
 
                 // Rotate the warphole
-                m_nWarpholeRotation -= .1f;
+                m_fWarpholeRotation -= .1f;
                 // Keeps the rotation angle within 0 to 2π as it decreases by 0.1 each update.
-                if (m_nWarpholeRotation < 0)
+                if (m_fWarpholeRotation < 0)
                 {
-                    m_nWarpholeRotation += (float)Math.PI * 2f;
+                    m_fWarpholeRotation += MathHelper.TwoPi;
                 }
             }
-            else if (m_nWarpholeScale > 0)      // Start the warphole fade logic
+            else if (m_fWarpholeScale > 0)      // Start the warphole fade logic
             {
                 // Update rotation
-                m_nWarpholeRotation -= .1f;
-                if (m_nWarpholeRotation < 0)
+                m_fWarpholeRotation -= .1f;
+                if (m_fWarpholeRotation < 0)
                 {
-                    m_nWarpholeRotation += (float)Math.PI * 2f;
+                    m_fWarpholeRotation += MathHelper.TwoPi;
                 }
 
                 // Decrease scale
-                m_nWarpholeScale -= .05f;
-                if (m_nWarpholeScale < 0)
+                m_fWarpholeScale -= .05f;
+                if (m_fWarpholeScale < 0)
                 {
-                    m_nWarpholeScale = 0;
+                    m_fWarpholeScale = 0;
                 }
             }
 
@@ -404,8 +404,8 @@ namespace RedSector
                 // then shrinks through the branch above. This is handled after the objective
                 // logic, so it takes effect on the next update.
                 warpIn = false;
-                m_nWarpholeScale = 5;
-                m_nWarpholeRotation = prevWarpAngle - .1f;
+                m_fWarpholeScale = 5;
+                m_fWarpholeRotation = prevWarpAngle - .1f;
             }
 
             base.Update(gameTime);
@@ -421,14 +421,14 @@ namespace RedSector
             m_selRect.X = (int)Hero.position.X - (m_selRect.Width / 2);         // Get position to draw viewport from 
             m_selRect.Y = (int)Hero.position.Y - (m_selRect.Height / 2);        
 
-            m_sptTestSpritePos.X = m_selRect.Width / 2;         // Get position to draw hero 
-            m_sptTestSpritePos.Y = m_selRect.Height / 2;       
+            m_vecHeroScreenPos.X = m_selRect.Width / 2;         // Get position to draw hero 
+            m_vecHeroScreenPos.Y = m_selRect.Height / 2;       
 
             // Left border
             if (Hero.position.X <= m_selRect.Width / 2)
             {
                 m_selRect.X = 0;
-                m_sptTestSpritePos.X = Hero.position.X;
+                m_vecHeroScreenPos.X = Hero.position.X;
             }
             // Right border
             if (Hero.position.X >= m_sptZoneBackground.Width - m_selRect.Width / 2)
@@ -436,19 +436,19 @@ namespace RedSector
                 m_selRect.X = m_sptZoneBackground.Width - m_selRect.Width;
                 // Converts world X to screen X when the view is pinned to the right edge: world X
                 // minus the view's left edge (zone width minus view width).
-                m_sptTestSpritePos.X = Hero.position.X + m_selRect.Width - m_sptZoneBackground.Width;
+                m_vecHeroScreenPos.X = Hero.position.X + m_selRect.Width - m_sptZoneBackground.Width;
             }
             // Top border
             if (Hero.position.Y <= m_selRect.Height / 2)
             {
                 m_selRect.Y = 0;
-                m_sptTestSpritePos.Y = Hero.position.Y;
+                m_vecHeroScreenPos.Y = Hero.position.Y;
             }
             // Bottom border
             if (Hero.position.Y >= m_sptZoneBackground.Height - m_selRect.Height / 2)
             {
                 m_selRect.Y = m_sptZoneBackground.Height - m_selRect.Height;
-                m_sptTestSpritePos.Y = Hero.position.Y + m_selRect.Height - m_sptZoneBackground.Height;
+                m_vecHeroScreenPos.Y = Hero.position.Y + m_selRect.Height - m_sptZoneBackground.Height;
             }
 
             // Hero receives the final view rectangle after edge clamping, so this must run after
@@ -628,17 +628,17 @@ namespace RedSector
             // Hero's ship
             if (Hero.hitPoints > m_HeroShip.MaxHitPoints * 2f / 3f)
             {
-                spriteBatch.Draw(m_sptHero[0], m_sptTestSpritePos, null,
+                spriteBatch.Draw(m_sptHero[0], m_vecHeroScreenPos, null,
                     Color.White, Hero.rotationAngle, m_vecHeroOrigin, Hero.spriteScale, SpriteEffects.None, 0);
             }
             else if (Hero.hitPoints > m_HeroShip.MaxHitPoints / 3f)
             {
-                spriteBatch.Draw(m_sptHero[1], m_sptTestSpritePos, null,
+                spriteBatch.Draw(m_sptHero[1], m_vecHeroScreenPos, null,
                     Color.White, Hero.rotationAngle, m_vecHeroOrigin, Hero.spriteScale, SpriteEffects.None, 0);
             }
             else if (Hero.hitPoints > 0)
             {
-                spriteBatch.Draw(m_sptHero[2], m_sptTestSpritePos, null,
+                spriteBatch.Draw(m_sptHero[2], m_vecHeroScreenPos, null,
                     Color.White, Hero.rotationAngle, m_vecHeroOrigin, Hero.spriteScale, SpriteEffects.None, 0);
             }
 
@@ -648,7 +648,7 @@ namespace RedSector
                 Vector2 vecWarp = new Vector2(m_vecWarpholePos.X - m_selRect.Center.X + 512, 
                                               m_vecWarpholePos.Y - m_selRect.Center.Y + 384);
                 spriteBatch.Draw(m_sptWarphole, vecWarp, null, Color.White, 
-                                    m_nWarpholeRotation, m_vecWarpholeOrigin, m_nWarpholeScale, SpriteEffects.None, 0);
+                                    m_fWarpholeRotation, m_vecWarpholeOrigin, m_fWarpholeScale, SpriteEffects.None, 0);
             }
 
             // Loop through enemies

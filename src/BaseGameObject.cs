@@ -46,7 +46,7 @@ namespace RedSector
 
         // Where the object is on the screen at any point in time.
         // This is the origin or the center of the bounding circle.
-        protected Vector2 m_nCurrentPosition;
+        protected Vector2 m_vecCurrentPosition;
 
         protected Texture2D m_texSpriteImage;
 

@@ -193,7 +193,7 @@ namespace RedSector.Tests
             Assert.False(Play.Screen("zone1").Visible);
             Assert.Equal(SoundState.Playing, ZoneSfx(zone2, 2).State);
             Play.Frames(2);
-            float scale = Play.Field<float>(zone2, "m_nWarpholeScale");
+            float scale = Play.Field<float>(zone2, "m_fWarpholeScale");
             Assert.InRange(scale, 4f, 4.99f);
         }
 

@@ -56,7 +56,7 @@ namespace RedSector.Tests
                 zone1.Update(frame);
             }
             Assert.True(ActionScreen.objectiveComplete);
-            Assert.Equal(0.5f, Play.Field<float>(zone1, "m_nWarpholeScale"));
+            Assert.Equal(0.5f, Play.Field<float>(zone1, "m_fWarpholeScale"));
             Assert.False(ActionScreen.makeSwitch);
         }
 
@@ -71,12 +71,12 @@ namespace RedSector.Tests
 
             zone1.CheckViewportHit();
             Assert.Equal(new Point(0, 2304), Hero.viewport.Location);
-            Assert.Equal(new Vector2(0, 768), Play.Field<Vector2>(zone1, "m_sptTestSpritePos"));
+            Assert.Equal(new Vector2(0, 768), Play.Field<Vector2>(zone1, "m_vecHeroScreenPos"));
 
             Hero.position = new Vector2(4000, 100);
             zone1.CheckViewportHit();
             Assert.Equal(new Point(3072, 0), Hero.viewport.Location);
-            Assert.Equal(new Vector2(928, 100), Play.Field<Vector2>(zone1, "m_sptTestSpritePos"));
+            Assert.Equal(new Vector2(928, 100), Play.Field<Vector2>(zone1, "m_vecHeroScreenPos"));
         }
     }
 }
