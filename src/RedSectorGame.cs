@@ -624,26 +624,26 @@ namespace RedSector
             // generators.
             Enemy boss = new Enemy(EnemyTypeEnum.Boss);
 
-            //setup drones
-            Enemy drone = new Enemy(EnemyTypeEnum.Dragonfly);
-            drone.position = new Vector2(2398, 70);
-            dragonflies.Add(drone);
+            //setup dragonflies
+            Enemy dragonfly = new Enemy(EnemyTypeEnum.Dragonfly);
+            dragonfly.position = new Vector2(2398, 70);
+            dragonflies.Add(dragonfly);
 
-            drone = new Enemy(EnemyTypeEnum.Dragonfly);
-            drone.position = new Vector2(1698, 70);
-            dragonflies.Add(drone);
+            dragonfly = new Enemy(EnemyTypeEnum.Dragonfly);
+            dragonfly.position = new Vector2(1698, 70);
+            dragonflies.Add(dragonfly);
 
-            drone = new Enemy(EnemyTypeEnum.Dragonfly);
-            drone.position = new Vector2(2398, 850);
-            dragonflies.Add(drone);
+            dragonfly = new Enemy(EnemyTypeEnum.Dragonfly);
+            dragonfly.position = new Vector2(2398, 850);
+            dragonflies.Add(dragonfly);
 
-            drone = new Enemy(EnemyTypeEnum.Dragonfly);
-            drone.position = new Vector2(1698, 850);
-            dragonflies.Add(drone);
+            dragonfly = new Enemy(EnemyTypeEnum.Dragonfly);
+            dragonfly.position = new Vector2(1698, 850);
+            dragonflies.Add(dragonfly);
 
-            drone = new Enemy(EnemyTypeEnum.Dragonfly);
-            drone.position = new Vector2(2048, 750);
-            dragonflies.Add(drone);
+            dragonfly = new Enemy(EnemyTypeEnum.Dragonfly);
+            dragonfly.position = new Vector2(2048, 750);
+            dragonflies.Add(dragonfly);
 
             Enemy generator = new Enemy(EnemyTypeEnum.Generator);
             generator.position = new Vector2(1024, 2048);

@@ -21,7 +21,7 @@ namespace RedSector
             get { return menuComponent.SelectedIndex; }
             set { menuComponent.SelectedIndex = value; }
         }
-        public StartScreen(Game game, SpriteBatch spriteBatch, SpriteFont spriteFont, Texture2D image, SoundManager soundManger): base(game, spriteBatch)
+        public StartScreen(Game game, SpriteBatch spriteBatch, SpriteFont spriteFont, Texture2D image, SoundManager soundManager): base(game, spriteBatch)
         {
             // Leading spaces pad the shorter labels so they line up, because the menu places every
             // item at the same left edge.
@@ -29,12 +29,12 @@ namespace RedSector
 
             // The menu plays entry 0 of this list on every move, so the MenuScreen effect list
             // must be registered and hold at least one sound.
-            menuComponent = new MenuComponent(game, spriteBatch, spriteFont, menuItems, soundManger.GetSoundObjectList(MusicLocationEnum.MenuScreen,SoundEffectTypeEnum.Effect));
+            menuComponent = new MenuComponent(game, spriteBatch, spriteFont, menuItems, soundManager.GetSoundObjectList(MusicLocationEnum.MenuScreen,SoundEffectTypeEnum.Effect));
             Components.Add(menuComponent);
 
             this.image = image;
             imageRectangle = new Rectangle(0, 0, Game.Window.ClientBounds.Width, Game.Window.ClientBounds.Height);
-            m_SoundManager = soundManger;
+            m_SoundManager = soundManager;
         }
         public override void Update(GameTime gameTime)
         {
