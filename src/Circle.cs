@@ -25,13 +25,6 @@ namespace RedSector
         /// The radius of the circle.
         /// </summary>
         public float radius;
-        /// <summary>
-        /// The centre of the circle, which is its position.
-        /// </summary>
-        public Vector2 Center
-        {
-            get { return position; }
-        }
         #endregion
         #region Constructor
 

@@ -13,12 +13,8 @@ namespace RedSector
         public override void Update(GameTime gameTime)
         {
         }
-        /// <summary>
-        /// The center is read but not stored, so this call leaves the bounding circle unchanged.
-        /// </summary>
         public override void SetBoundingCircle()
         {
-            Vector2 center = m_BoundingCircle.Center;
         }
     }
 }
